@@ -2,7 +2,6 @@ using gui;
 using input;
 using up = update;
 using state;
-using level;
 using sfx;
 
 namespace game.screens

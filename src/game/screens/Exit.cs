@@ -3,7 +3,6 @@ using input;
 using UnityEngine;
 using up = update;
 using state;
-using level;
 using sfx;
 
 namespace game.screens
@@ -60,6 +59,7 @@ namespace game.screens
 		
 		private void OnYesClicked()
 		{
+			_appQuit = true;
 			((Button)_inter.GetChild( 0 ) ).Hide();
 			((Button)_inter.GetChild( 0 ) ).SetFlag( 1 );	// Make this button inactive
 			

@@ -3,9 +3,7 @@ using input;
 using UnityEngine;
 using up = update;
 using state;
-using level;
 using sfx;
-using net;
 
 namespace game.screens
 {
@@ -42,8 +40,8 @@ namespace game.screens
 			_helpImage = (Visual)_mode.GetGUIManager().GetEntity( "models/gui/interface/help/" + imgName );
 			
 			_helpImage.SetSizeToTexSize();
-			// The image is placed 50 units above the interface; SetPos later uses depth 250 rather
-			// than 150.
+			// The image is placed 50 units above the interface, at depth 150 in front of the dialog;
+			// SetPos keeps it there.
 			_helpImage.SetPos( new Vector3( 160.0f, _inter.GetPos().y + 50.0f, 150.0f ) );
 			
 			_helpImage.Show();
@@ -57,7 +55,7 @@ namespace game.screens
 			
 			if( _helpImage != null )
 			{
-				_helpImage.SetPos( new Vector3( 160.0f, _inter.GetPos().y + 50.0f, 250.0f ) );
+				_helpImage.SetPos( new Vector3( 160.0f, _inter.GetPos().y + 50.0f, 150.0f ) );
 			}
 		}
 		

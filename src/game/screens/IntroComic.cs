@@ -3,7 +3,6 @@ using input;
 using UnityEngine;
 using up = update;
 using state;
-using level;
 using sfx;
 
 namespace game.screens

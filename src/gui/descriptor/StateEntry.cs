@@ -1,0 +1,6 @@
+namespace gui.descriptor
+{
+	public class StateEntry
+	{
+	}
+}

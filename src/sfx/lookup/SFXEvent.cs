@@ -1,0 +1,12 @@
+namespace sfx.lookup
+{
+	public class SFXEvent
+	{
+		public string						clip;
+		
+		public SFXEvent( string clip )
+		{
+			this.clip = clip;
+		}
+	}
+}
