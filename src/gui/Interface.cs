@@ -17,7 +17,7 @@ namespace gui
 		{
 			_asset = asset;
 			
-			foreach( string line in asset.text.Split( '\n', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries ) )
+			foreach( string line in asset.text.Split( '\n', StringSplitOptions.RemoveEmptyEntries ) )
 			{
 				_children.Add( Entity.Parse( line, this ) );
 			}
