@@ -15,7 +15,7 @@ namespace gui
 		public static Entity Parse( string line, Interface inter )
 		{
 			string[] f = line.Trim().Split( ' ' );
-			Entity e = f[ 0 ] == "button" ? (Entity)new Button() : new Visual();
+			Entity e = f[ 0 ] == "button" ? new Button() : new Visual();
 			e._inter = inter;
 			e._go = new GameObject( f[ 1 ] );
 			e._go.SetActive( false );

@@ -60,8 +60,8 @@ namespace game.screens
 		private void OnYesClicked()
 		{
 			_appQuit = true;
-			((Button)_inter.GetChild( 0 ) ).Hide();
-			((Button)_inter.GetChild( 0 ) ).SetFlag( 1 );	// Make this button inactive
+			_inter.GetChild( 0 ).Hide();
+			_inter.GetChild( 0 ).SetFlag( 1 );	// Make this button inactive
 			
 			_mode.ExitApplication();
 		}

@@ -26,7 +26,7 @@ namespace game.screens
 		
 		protected void AddAnimsToButton( Interface inter, int id )
 		{
-			AddAnimsToGO( ((Button)inter.GetChild( id )).GetGameObject(), 1.0f, 1.0f );
+			AddAnimsToGO( inter.GetChild( id ).GetGameObject(), 1.0f, 1.0f );
 		}
 		
 		protected void AddAnimsToVisual( Interface inter, int id )

@@ -33,7 +33,7 @@ namespace game.screens
 		{
 			// args[0] must be the image name under models/gui/interface/help; Show throws if no
 			// argument is passed.
-			string imgName = ((string)args[0]);
+			string imgName = (string)args[0];
 			
 			Debug.Log( "(models/gui/interface/help/" + imgName + ")");
 			

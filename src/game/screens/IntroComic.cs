@@ -101,7 +101,7 @@ namespace game.screens
 				
 				nextButton.PlayAnim( idleAnim );
 				
-				((Visual)_inter.GetChild( 0 ) ).GetGameObject().animation[ "intro_comic_in" ].time = 12.0f;
+				_inter.GetChild( 0 ).GetGameObject().animation[ "intro_comic_in" ].time = 12.0f;
 				
 				_mode.GetUpdateMgr().StopTimedActions( _sequenceCategory );
 				
@@ -136,7 +136,7 @@ namespace game.screens
 					
 					nextButton.PlayAnim( idleAnim );
 					
-					((Visual)_inter.GetChild( 0 ) ).GetGameObject().animation[ "intro_comic_in" ].time = 12.0f;
+					_inter.GetChild( 0 ).GetGameObject().animation[ "intro_comic_in" ].time = 12.0f;
 					
 					_mode.GetUpdateMgr().StopTimedActions( _sequenceCategory );
 				}
