@@ -125,7 +125,7 @@ namespace game.screens
 			
 			StopBTA();
 			
-			// Start the selected animation
+			// Start the idle animation
 			_bTA = new up.TimedAction( new System.Func<string, float>( b.PlayAnim ), new object[] { _mode.GetGUIManager().GetClipName( 1 ) } );
 			AddTA( _bTA, time );
 		}
